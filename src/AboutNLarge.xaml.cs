@@ -55,6 +55,16 @@ namespace NLarge
             Settings.Default.BreakTimeSpan = TimeSpan.FromMinutes(10);
         }
 
+        /// <summary>
+        /// The break length slider shows BreakTimeSpan one way, so moving it sets the setting here;
+        /// only once loaded, so the slider's Minimum coercing its value at load overwrites nothing.
+        /// </summary>
+        private void BreakTimeSpanChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            if (IsLoaded)
+                Settings.Default.BreakTimeSpan = TimeSpan.FromMinutes(e.NewValue);
+        }
+
         private void PenWidthToDefault(object sender, RoutedEventArgs e)
         {
             Settings.Default.PenWidth = 3d;
