@@ -28,7 +28,7 @@ namespace NLarge
             this.Topmost = true;
         }
 
-        private void OpenBlog(object sender, RoutedEventArgs e)
+        private void OpenProjectPage(object sender, RoutedEventArgs e)
         {
             System.Diagnostics.Process.Start("http://project.example/");
         }
