@@ -43,7 +43,7 @@ namespace NLarge
 
             // A double-click opens the same menu at the cursor, so the menu can be reached by
             // either mouse action.
-            NI.DoubleClick += (e, i) =>
+            NI.DoubleClick += (sender, e) =>
             {
                 NI.ContextMenuStrip.Show(Cursor.Position.X, Cursor.Position.Y);
             };
@@ -51,12 +51,12 @@ namespace NLarge
             tsmiAbout.Click += tsmiAbout_Click;
             // Zoom, draw and break timer all do nothing while a zoom is active, so a second
             // session cannot start on top of a running one.
-            tsmiZoom.Click += (e, i) => { if (!MainWindowRef.ZoomActive) MainWindowRef.BeginNewZoomIn(true); };
-            tsmiDraw.Click += (e, i) => { if(!MainWindowRef.ZoomActive) MainWindowRef.BeginNewZoomIn(false); };
-            tsmiCountdown.Click += (e, i) => { if (!MainWindowRef.ZoomActive) MainWindowRef.BeginCountdown(); };
+            tsmiZoom.Click += (sender, e) => { if (!MainWindowRef.ZoomActive) MainWindowRef.BeginNewZoomIn(true); };
+            tsmiDraw.Click += (sender, e) => { if(!MainWindowRef.ZoomActive) MainWindowRef.BeginNewZoomIn(false); };
+            tsmiCountdown.Click += (sender, e) => { if (!MainWindowRef.ZoomActive) MainWindowRef.BeginCountdown(); };
             // Exit closes the main window, hides the icon so no stale icon is left in the tray,
             // and closes any open options dialog.
-            tsmiExit.Click += (e, i) => {
+            tsmiExit.Click += (sender, e) => {
                 MainWindowRef.Close();
                 NI.Visible = false;
                 AboutNLarge.KillAboutDialog();
