@@ -84,15 +84,13 @@ namespace NLarge
         private static void OnModifierKeysChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
             HotkeyTextBox hotkeyTB = sender as HotkeyTextBox;
-            ModifierKeys modifierKeys = (ModifierKeys)e.NewValue;
 
             if (hotkeyTB != null)
                 hotkeyTB.UpdateTextInBox();
         }
 
-        private static bool IsModifierKeysValid(object valueO)
+        private static bool IsModifierKeysValid(object value)
         {
-            ModifierKeys value = (ModifierKeys)valueO;
             return true;
         }
 
@@ -119,15 +117,13 @@ namespace NLarge
         private static void OnKeyChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
             HotkeyTextBox hotkeyTB = sender as HotkeyTextBox;
-            Key key = (Key)e.NewValue;
 
             if (hotkeyTB != null)
                 hotkeyTB.UpdateTextInBox();
         }
 
-        private static bool IsKeyValid(object valueO)
+        private static bool IsKeyValid(object value)
         {
-            Key value = (Key)valueO;
             return true;
         }
 
